@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: the UI components the scripts use.
+namespace UnityEngine.UI
+{
+	public class Text : Behaviour
+	{
+		public string text;
+	}
+
+	public class Image : Behaviour
+	{
+		public Sprite sprite;
+	}
+}
