@@ -25,6 +25,16 @@ public static class Program
 		Scene.Touch (scene.loot, scene.player);
 		Console.WriteLine ("Loot picked up: money " + PlayerPrefs.GetInt ("pl_m") + ", pickup gone " + (scene.loot == null));
 
+		scene.player.transform.position = new Vector3 (-5, 0, -2);
+		Scene.Touch (scene.car, scene.player);
+		Console.WriteLine ("Player walks into the car: USE button shown " + scene.select.button_use.activeSelf);
+		scene.select.button_USE ();
+		Scene.Play (0.1f);
+		Console.WriteLine ("USE: player in the car " + UI_element.status_player + ", camera on " + scene.camera.GetComponent<GTA_CameraOrbit> ().target.name);
+		scene.car.transform.position = new Vector3 (-5, 0, 20);
+		scene.select.button_USE ();
+		Console.WriteLine ("USE again: player out at " + scene.player.transform.position + ", in the car " + UI_element.status_player);
+
 		Scene.Touch (scene.exit, scene.player);
 		Console.WriteLine ("Scene exit reached: loading level " + Application.loadedLevelName);
 	}

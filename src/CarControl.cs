@@ -23,4 +23,14 @@ public class CarControl : MonoBehaviour
 	{
 		Speed = gameObject.rigidbody.velocity.magnitude;
 	}
+
+	// The player on foot who comes to the car can take it with the USE button.
+	void OnTriggerEnter (Collider col)
+	{
+		if (col.tag == "Player" && !UI_element.status_player) {
+			select_control scr_select_control = Camera.main.GetComponent<select_control> ();
+			scr_select_control.control_object = gameObject;
+			scr_select_control.button_use.SetActive (true);
+		}
+	}
 }

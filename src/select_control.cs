@@ -29,6 +29,7 @@ public class select_control : MonoBehaviour
 		missions = GetComponent<Localization> ()._Missions;
 		GTA_CameraOrbit_scr = GetComponent<GTA_CameraOrbit> ();
 		UI_element_scr = GetComponent<UI_element> ();
+		GTA_Controller_scr = player.GetComponent<GTA_Controller> ();
 
 	}
 	
