@@ -35,6 +35,13 @@ public static class Program
 		scene.select.button_USE ();
 		Console.WriteLine ("USE again: player out at " + scene.player.transform.position + ", in the car " + UI_element.status_player);
 
+		scene.ads.button_game (1);
+		Console.WriteLine ("Promo button 1: money " + PlayerPrefs.GetInt ("pl_m") + ", store page opened " + (Application.openedURL != null)
+			+ ", button shown " + scene.ads.game_button [1].activeSelf);
+		scene.shop.id_weapon_button (2);
+		Scene.Play (0.1f);
+		Console.WriteLine ("Weapon button 2 with guns missing: starter kit shown " + scene.shop.StarterKit_Panel.activeSelf);
+
 		Scene.Touch (scene.exit, scene.player);
 		Console.WriteLine ("Scene exit reached: loading level " + Application.loadedLevelName);
 	}

@@ -8,6 +8,8 @@ public class Scene
 {
 	public GameObject camera, player, car, police, loot, exit;
 	public select_control select;
+	public ads_game ads;
+	public menu_weapon_buy shop;
 	public Mission_Controller controller;
 	public Mission_Pizza_infin pizza;
 	public RadarTarget startPoint, finishPoint;
@@ -94,6 +96,20 @@ public class Scene
 		loot.AddComponent<add_loot> ();
 		exit = Trigger ("Exit", new Vector3 (0, 0, 50));
 		exit.AddComponent<transition_t0_scene> ();
+
+		ads = new GameObject ("Ads").AddComponent<ads_game> ();
+		ads.game_button = new GameObject[] { new GameObject ("Button_Game_0"), new GameObject ("Button_Game_1") };
+		ads.money_add = 100;
+		shop = new GameObject ("Menu_Weapon_Buy").AddComponent<menu_weapon_buy> ();
+		shop.Panel_gun = new GameObject ("Panel_gun");
+		shop.Panel_Main_Menu = new GameObject ("Panel_Main_Menu");
+		shop.Panel_Buttons = new GameObject ("Panel_Buttons");
+		shop.Panel_bank = new GameObject ("Panel_bank");
+		shop.StarterKit_Panel = new GameObject ("StarterKit_Panel");
+		shop.Money_Panel = new GameObject ("Money_Panel");
+		shop.Weapon_Panel = new GameObject ("Weapon_Panel");
+		shop.Ammo_Panel = new GameObject ("Ammo_Panel");
+		shop.Panel_bank.SetActive (false);
 	}
 
 	// Runs frames of the given length for that many seconds.

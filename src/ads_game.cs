@@ -15,7 +15,7 @@ public class ads_game : MonoBehaviour
 		// Sized from game_button so the same id indexes both arrays.
 		game_URL = new string[game_button.Length];
 		game_URL [0] = "market://details?id=com.TelvoVio.ClashOfCrime" ;
-		game_URL [0] = "market://details?id=com.TelvoVio.WOD" ;
+		game_URL [1] = "market://details?id=com.TelvoVio.WOD" ;
 
 		for (int i = 0; i < game_button.Length; i++) {
 			active_game = PlayerPrefs.GetInt ("active_game_2" + i);
@@ -39,7 +39,7 @@ public class ads_game : MonoBehaviour
 		money = PlayerPrefs.GetInt ("pl_m");
 		money += money_add;
 		PlayerPrefs.SetInt ("pl_m", money);
-		PlayerPrefs.SetInt ("active_game_" + id_game, 1);
+		PlayerPrefs.SetInt ("active_game_2" + id_game, 1);
 		Application.OpenURL (game_URL [id_game]);
 		game_button [id_game].SetActive (false);
 	}

@@ -11,7 +11,7 @@ public class menu_weapon_buy : MonoBehaviour
 	public GameObject Weapon_Panel;
 	public GameObject Ammo_Panel;
 	/// <summary>
-	/// Once set to 1, the loop stops rechecking, so the value stays 1.
+	/// Reset before each check; once set to 1, the loop stops rechecking.
 	/// </summary>
 	int id_operation;	//0 - all guns bought   1 - some gun missing 
 
@@ -32,6 +32,7 @@ public class menu_weapon_buy : MonoBehaviour
 		if (_id_button != 0 && !active_button) {
 		
 			//if player lacks any gun offer the starter kit
+			id_operation = 0;
 			for (int i = 0; i < 7; i++) {
 				if (id_operation == 0) {
 					id_operation = PlayerPrefs.GetInt ("buy_gun_" + i) == 1 ? 0 : 1;  
