@@ -42,6 +42,40 @@ public static class Program
 		Scene.Play (0.1f);
 		Console.WriteLine ("Weapon button 2 with guns missing: starter kit shown " + scene.shop.StarterKit_Panel.activeSelf);
 
+		Mission_Pizza_infin pizza = scene.pizza;
+		int money = PlayerPrefs.GetInt ("pl_m");
+		scene.player.transform.position = Vector3.zero;
+		pizza.Start_Mission ();
+		Scene.Play (1);
+		Console.WriteLine ("Pizza mission started: " + pizza.text_Time.text + "| " + pizza.text_LVL.text + " | " + pizza.text_Count.text);
+		Scene.Play (1);
+		Console.WriteLine ("A second later: " + pizza.text_Time.text);
+		scene.player.transform.position = new Vector3 (0, 0, 3.5f);
+		Scene.Play (0.1f);
+		pizza.Button_UP ();
+		Console.WriteLine ("Pick button in front of a box: carrying it " + IK_Manager.current_is_stealing);
+		GameObject body = GameObject.FindWithTag ("TrafficCar");
+		GameObject carPizza = body.transform.parent.gameObject;
+		scene.player.transform.position = carPizza.transform.position + new Vector3 (0, 0, -3);
+		pizza.Button_Down ();
+		Scene.Play (0.1f);
+		Console.WriteLine ("Put into the pizza car: boxes in the car " + pizza.Steal_Count + ", " + pizza.text_Count.text);
+		Scene.Touch (carPizza, scene.player);
+		scene.select.button_USE ();
+		GameObject point = Array.Find (scene.points, p => p.activeSelf);
+		carPizza.transform.position = point.transform.position;
+		carPizza.rigidbody.velocity = new Vector3 (0, 0, 10);
+		Scene.Touch (point, body);
+		Scene.Play (0.1f);
+		Console.WriteLine ("Driven to " + point.name + ": delivered " + !point.activeSelf + ", finish point shown " + scene.finishPoint.gameObject.activeSelf);
+		carPizza.transform.position = scene.finishPoint.transform.position;
+		Scene.Touch (scene.finishPoint.gameObject, body);
+		Scene.Play (1.5f);
+		Console.WriteLine ("Finish point: car speed " + carPizza.GetComponent<CarControl> ().Speed + ", player out " + !UI_element.status_player
+			+ ", money +" + (PlayerPrefs.GetInt ("pl_m") - money) + ", message \"" + scene.controller.text_Message.text + "\"");
+		Console.WriteLine ("Next round: " + pizza.text_LVL.text + ", boxes " + GameObject.FindGameObjectsWithTag ("Steal").Length
+			+ ", delivery points " + Array.FindAll (scene.points, p => p.activeSelf).Length);
+
 		Scene.Touch (scene.exit, scene.player);
 		Console.WriteLine ("Scene exit reached: loading level " + Application.loadedLevelName);
 	}

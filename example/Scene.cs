@@ -63,6 +63,9 @@ public class Scene
 		camera.AddComponent<UI_Time_Manager> ().TimerPanel = new GameObject ("Panel_Timer");
 		camera.AddComponent<GTA_CameraOrbit> ().target = player.transform;
 		pizza = camera.AddComponent<Mission_Pizza_infin> ();
+		pizza.text_Time = Ui<Text> ("Text_Time");
+		pizza.text_LVL = Ui<Text> ("Text_LVL");
+		pizza.text_Count = Ui<Text> ("Text_Count");
 
 		startPoint = Trigger ("Start_Point", new Vector3 (0, 0, -5)).AddComponent<RadarTarget> ();
 		pizza.RadarTarget_startPoint = startPoint;
@@ -74,6 +77,13 @@ public class Scene
 			points [i].tag = "Earth";
 			points [i].AddComponent<RadarTarget> ();
 			points [i].AddComponent<Mission_AddTimer> ();
+		}
+		// As the saved scene holds them: Waypoints filled in by Import (Find_all_components in the editor), the
+		// controller set in the Inspector, the points inactive until the mission shows them.
+		pizza.Import ();
+		foreach (GameObject point in points) {
+			point.GetComponent<Mission_AddTimer> ().scr_Mission_Controller = controller;
+			point.SetActive (false);
 		}
 
 		car = Car ("Car", new Vector3 (-5, 0, 0));

@@ -60,9 +60,9 @@ public class Mission_Pizza_infin : MonoBehaviour
     private float mm;
     private float ss;
 
-    private Text text_Time;
-    private Text text_LVL;
-    private Text text_Count;
+    public Text text_Time;
+    public Text text_LVL;
+    public Text text_Count;
 
     private int temp_LVL_Mission;
     private int LVL_Mission;
@@ -85,6 +85,8 @@ public class Mission_Pizza_infin : MonoBehaviour
         temp_Name_prefab_obj = "Pizza_obj";
         temp_Name_prefab_waypoints = string.Empty;
         scr_Localization = Camera.main.GetComponent<Localization>();
+        scr_Mission_Controller = Camera.main.GetComponent<Mission_Controller>();
+        Player = GameObject.FindWithTag("Player");
     }
 
     private RadarTarget[] temp_Waypoints;
@@ -376,7 +378,7 @@ public class Mission_Pizza_infin : MonoBehaviour
                     }
 
                     //Загружем точки пути 
-                    if (Load_WayPoints)
+                    if (Load_WayPoints & temp_Name_prefab_waypoints != string.Empty)
                     {
                         temp_Waypoints_father = Instantiate(Resources.Load(Resource_folder + temp_Name_prefab_waypoints), Vector3.zero, Quaternion.identity) as GameObject;
                         Waypoints = temp_Waypoints_father.GetComponent<Waypoints_Manager>().Waypoints_RadarTarget;
