@@ -37,9 +37,10 @@ public class PizzaTests
 		pizza.Button_UP ();
 		Assert.True (IK_Manager.current_is_stealing);
 		scene.player.transform.position = car.transform.position + new Vector3 (0, 0, -3);
-		pizza.Button_Down ();
-		Assert.Equal (1, pizza.Steal_Count);
+		Engine.Hold (KeyCode.F, true);
 		Scene.Play (0.1f);
+		Engine.Hold (KeyCode.F, false);
+		Assert.Equal (1, pizza.Steal_Count);
 		Assert.Equal ("Free places 2", pizza.text_Count.text);
 
 		Scene.Touch (car, scene.player);
