@@ -484,6 +484,10 @@ public class Mission_Pizza_infin : MonoBehaviour
                 Waypoints[i].gameObject.SetActive(false);
             }
         }
+        if (temp_Waypoints_father)
+        {
+            Destroy(temp_Waypoints_father);
+        }
 
         Destroy(temp_CarArrow);
         temp_CarArrow = null;
@@ -511,7 +515,7 @@ public class Mission_Pizza_infin : MonoBehaviour
     public void Button_UP()
     {
         //если рука смотрит на объект с Tag Steal
-        if (_IK_Manager._hit.collider.gameObject.tag == "Steal")
+        if (_IK_Manager && _IK_Manager._hit.collider && _IK_Manager._hit.collider.gameObject.tag == "Steal")
         {
             //если не стреляем
             if (!scr_Mission_Controller.Button_Fire.gameObject.activeSelf)

@@ -74,77 +74,77 @@ public class add_loot : MonoBehaviour
 	//add_ammo
 	void Add_ammo ()
 	{
-		// Ammo counts are assigned, not added, so a pickup replaces the current count. A weapon
-		// pickup also marks gun N as owned in both PlayerPrefs and buy_gun[N].
+		// Ammo counts are added to the current count. A weapon pickup also marks gun N as owned in
+		// both PlayerPrefs and buy_gun[N].
 		switch (cur_loot) {
 
 		case loot_States.glock18:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_1", 1); 
-				UI_element.ammunition_HANDGUN = 24; 
+				UI_element.ammunition_HANDGUN += 24; 
 				Camera.main.GetComponent<UI_element> ().buy_gun [1] = 1;  
 			} else {
-				UI_element.ammunition_HANDGUN = Random.Range (5, 20);
+				UI_element.ammunition_HANDGUN += Random.Range (5, 20);
 			}
 			break;
 
 		case loot_States.uzi:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_2", 1); 
-				UI_element.ammunition_SUBMACHINEGUN = 60;
+				UI_element.ammunition_SUBMACHINEGUN += 60;
 				Camera.main.GetComponent<UI_element> ().buy_gun [2] = 1;  
 			} else {
-				UI_element.ammunition_SUBMACHINEGUN = Random.Range (5, 20);
+				UI_element.ammunition_SUBMACHINEGUN += Random.Range (5, 20);
 			}
 			break;
 
 		case loot_States.sg:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_3", 1); 
-				UI_element.ammunition_SHOTGUN = 16;
+				UI_element.ammunition_SHOTGUN += 16;
 				Camera.main.GetComponent<UI_element> ().buy_gun [3] = 1;  
 			} else {
-				UI_element.ammunition_SHOTGUN = Random.Range (5, 10);
+				UI_element.ammunition_SHOTGUN += Random.Range (5, 10);
 			}
 			break;
 
 		case loot_States.dao:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_4", 1); 
-				UI_element.ammunition_DAO_12 = 12;
+				UI_element.ammunition_DAO_12 += 12;
 				Camera.main.GetComponent<UI_element> ().buy_gun [4] = 1;  
 			} else {
-				UI_element.ammunition_DAO_12 = Random.Range (5, 10);
+				UI_element.ammunition_DAO_12 += Random.Range (5, 10);
 			}
 			break;
 
 		case loot_States.ak47:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_5", 1); 
-				UI_element.ammunition_RIFLE = 60;
+				UI_element.ammunition_RIFLE += 60;
 				Camera.main.GetComponent<UI_element> ().buy_gun [5] = 1;  
 			} else {
-				UI_element.ammunition_RIFLE = Random.Range (5, 20);
+				UI_element.ammunition_RIFLE += Random.Range (5, 20);
 			}
 			break;
 
 		case loot_States.m4a1:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_6", 1); 
-				UI_element.ammunition_M16 = 60;
+				UI_element.ammunition_M16 += 60;
 				Camera.main.GetComponent<UI_element> ().buy_gun [6] = 1;  
 			} else {
-				UI_element.ammunition_M16 = Random.Range (5, 20);
+				UI_element.ammunition_M16 += Random.Range (5, 20);
 			}
 			break;
 
 		case loot_States.rpg:
 			if (isWeapon) { 
 				PlayerPrefs.SetInt ("buy_gun_7", 1); 
-				UI_element.ammunition_HEAVY = 5;
+				UI_element.ammunition_HEAVY += 5;
 				Camera.main.GetComponent<UI_element> ().buy_gun [7] = 1;  
 			} else {
-				UI_element.ammunition_HEAVY = Random.Range (1, 3);
+				UI_element.ammunition_HEAVY += Random.Range (1, 3);
 			}
 			break;
 		}

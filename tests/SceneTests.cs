@@ -19,21 +19,23 @@ public class SceneTests
 		add_loot uzi = new GameObject ("Uzi").AddComponent<add_loot> ();
 		uzi.cur_loot = add_loot.loot_States.uzi;
 		uzi.isWeapon = true;
+		UI_element.ammunition_SUBMACHINEGUN = 100;
 		Scene.Play (0.1f);
 		Scene.Touch (uzi.gameObject, scene.player);
 		Assert.Equal (1, PlayerPrefs.GetInt ("buy_gun_2"));
-		Assert.Equal (60, UI_element.ammunition_SUBMACHINEGUN);
+		Assert.Equal (160, UI_element.ammunition_SUBMACHINEGUN);
 		Assert.Equal (1, scene.camera.GetComponent<UI_element> ().buy_gun [2]);
 
-		UI_element.ammunition_HANDGUN = UI_element.ammunition_SUBMACHINEGUN = UI_element.ammunition_SHOTGUN = 0;
-		UI_element.ammunition_DAO_12 = UI_element.ammunition_RIFLE = UI_element.ammunition_M16 = UI_element.ammunition_HEAVY = 0;
+		UI_element.ammunition_HANDGUN = UI_element.ammunition_SUBMACHINEGUN = UI_element.ammunition_SHOTGUN = 100;
+		UI_element.ammunition_DAO_12 = UI_element.ammunition_RIFLE = UI_element.ammunition_M16 = UI_element.ammunition_HEAVY = 100;
 		add_loot ammo = new GameObject ("Ammo").AddComponent<add_loot> ();
 		ammo.cur_loot = add_loot.loot_States.randomAmmo;
 		Scene.Play (0.1f);
 		Scene.Touch (ammo.gameObject, scene.player);
 		int[] counts = { UI_element.ammunition_HANDGUN, UI_element.ammunition_SUBMACHINEGUN, UI_element.ammunition_SHOTGUN,
 			UI_element.ammunition_DAO_12, UI_element.ammunition_RIFLE, UI_element.ammunition_M16, UI_element.ammunition_HEAVY };
-		Assert.Single (counts, n => n != 0);
+		Assert.Single (counts, n => n > 100);
+		Assert.DoesNotContain (counts, n => n < 100);
 		Assert.Equal (0, PlayerPrefs.GetInt ("buy_gun_1") + PlayerPrefs.GetInt ("buy_gun_3") + PlayerPrefs.GetInt ("buy_gun_7"));
 	}
 
