@@ -143,7 +143,7 @@ public class Mission_Pizza_infin : MonoBehaviour
                 temp_Car.rigidbody.velocity = Vector3.MoveTowards(temp_Car.rigidbody.velocity, Vector3.zero, 1.0f);
                 // The exact equality holds once MoveTowards has returned Vector3.zero. The USE
                 // action then fires only once, because isCarStop is cleared right after.
-                if (temp_Car.rigidbody.velocity == (Vector3.zero))
+                if (temp_Car.rigidbody.velocity == Vector3.zero)
                 {
                     scr_Mission_Controller.scr_select_control.button_USE();
                     isCarStop = false;
@@ -533,8 +533,8 @@ public class Mission_Pizza_infin : MonoBehaviour
 
                 // current_is_stealing is static, so it is shared by every IK_Manager.
                 IK_Manager.current_is_stealing = true;
-                _IK_Manager.IK_Goal_Stealing_LH = temp_pick_obj.transform.FindChild("IK_GOAL_LH").transform;
-                _IK_Manager.IK_Goal_Stealing_RH = temp_pick_obj.transform.FindChild("IK_GOAL_RH").transform;
+                _IK_Manager.IK_Goal_Stealing_LH = temp_pick_obj.transform.FindChild("IK_GOAL_LH");
+                _IK_Manager.IK_Goal_Stealing_RH = temp_pick_obj.transform.FindChild("IK_GOAL_RH");
 
                 _IK_Manager.Button_Pick.sprite = _IK_Manager.Sprite_Down;
 
@@ -573,8 +573,7 @@ public class Mission_Pizza_infin : MonoBehaviour
                     if (hit.collider.gameObject.transform.parent.name == "Car_pizza")
                     {
                         Steal_Count++;
-                        RadarTarget temp_Radar = temp_pick_obj.GetComponent<RadarTarget>();
-                        temp_Radar.enabled = false;
+                        temp_pick_obj.GetComponent<RadarTarget>().enabled = false;
                         temp_pick_obj.SetActive(false);
                     }
                 }

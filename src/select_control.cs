@@ -37,9 +37,8 @@ public class select_control : MonoBehaviour
 	void Update ()
 	{
 		if (control_object != null) {
-			HP_obj GOhp = control_object.GetComponent<HP_obj> ();
 			// A destroyed car ejects the player and applies 100 damage.
-			if (GOhp.HP <= 0 && UI_element.status_player) {
+			if (control_object.GetComponent<HP_obj> ().HP <= 0 && UI_element.status_player) {
 				GetOut ();
 				player.SendMessage ("ApplyDamage", 100);
 			}
